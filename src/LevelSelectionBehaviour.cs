@@ -182,7 +182,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
 
             // The outgoing card slides left to x = -3 and the incoming card slides to x = 0 after
             // a 0.1 s delay. The next button stays hidden while the cards move, and
-            // ComesNextToFront shows it again.
+            // ComesNextToFront shows it again unless the last card is in front.
             iTween.MoveTo(levels[currentLevel - 1], iTween.Hash("x", -3, "time", 0.5, "delay", 0, "easeType", "easeOutInExpo"));
             currentLevel++;
 
@@ -226,12 +226,12 @@ public class LevelSelectionBehaviour : MonoBehaviour
     void ComesNextToFront()
     {
         iTween.MoveTo(levels[currentLevel - 1], iTween.Hash("x", 0, "time", 1, "delay", 0.1, "easeType", "easeInOutExpo"));
-        nextbutton.SetActive(true);
+        nextbutton.SetActive(currentLevel != totalLevel);
     }
     void ComesPreviousToFront()
     {
         iTween.MoveTo(levels[currentLevel - 1], iTween.Hash("x", 0, "time", 1, "delay", 0.1, "easeType", "easeOutInExpo"));
-        backbutton.SetActive(true);
+        backbutton.SetActive(currentLevel != 1);
     }
 
     /// <summary>

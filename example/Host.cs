@@ -18,13 +18,14 @@ public static class Host
 
     // What a tap on each button of the scene reaches, as the scene wires it.
     static readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>();
+    static bool built;
 
-    /// <summary>Builds the main menu, scene 0, and runs its first frame.</summary>
-    public static void Start()
+    /// <summary>Builds the scene, the main menu unless another is named, and runs its first frame.</summary>
+    public static void Start(string scene = "Splash")
     {
         Engine.buildList = BuildList;
         Engine.sceneBuilder = Build;
-        Engine.Load(BuildList[0]);
+        Engine.Load(scene);
         Engine.Frame(Step);
     }
 
@@ -52,9 +53,9 @@ public static class Host
     // A frame; when it loads a scene, the next one too, so that the new scene has started.
     static void Frame()
     {
-        string scene = Application.loadedLevelName;
+        built = false;
         Engine.Frame(Step);
-        if (Application.loadedLevelName != scene) Engine.Frame(Step);
+        if (built) Engine.Frame(Step);
     }
 
     /// <summary>Places the object of that name, then runs a frame; false when there is none.</summary>
@@ -95,6 +96,7 @@ public static class Host
 
     static void Build(string scene)
     {
+        built = true;
         buttons.Clear();
         if (scene == "Splash") Menu();
         else if (scene == "WolfSelection") WolfSelection();
@@ -102,10 +104,11 @@ public static class Host
         else Level();
     }
 
+    // A new object, placed at the position from its parent's.
     static GameObject Make(string name, GameObject parent = null, Vector3 position = default(Vector3))
     {
         GameObject g = new GameObject(name);
-        g.transform.position = position;
+        g.transform.position = position + (parent == null ? Vector3.zero : parent.transform.position);
         if (parent != null) g.transform.parent = parent.transform;
         return g;
     }
@@ -220,10 +223,12 @@ public static class Host
         Animation leopardAnimation = leopard.AddComponent<Animation>();
         AddClip(leopardAnimation, "roar", 2);
         AddClip(leopardAnimation, "idle", 1);
-        leopard.AddComponent<AudioSource>();
-        Collider trigger = leopard.AddComponent<Collider>();
+        leopard.AddComponent<Collider>().size = new Vector3(2, 2, 2);
+        GameObject reach = Make("LeopardTrigger", leopard);
+        reach.AddComponent<AudioSource>();
+        Collider trigger = reach.AddComponent<Collider>();
         trigger.isTrigger = true;
-        trigger.size = new Vector3(2, 2, 2);
+        trigger.size = new Vector3(8, 8, 8);
         GameObject terrain = Make("Terrain", null, new Vector3(0, -0.5f, 0));
         terrain.tag = "Terrain";
         terrain.layer = 8;
@@ -285,7 +290,7 @@ public static class Host
         level.scorePanel = scoreTime;
         level.scoreTime = scoreTime;
 
-        AnimalHit hit = leopard.AddComponent<AnimalHit>();
+        AnimalHit hit = reach.AddComponent<AnimalHit>();
         GameObject prefabs = Hidden("Prefabs");
         hit.redBlood = Make("RedBlood", prefabs);
         hit.TargetBlood = leopard;
@@ -344,7 +349,7 @@ public static class Host
         pointer.camObject = camera.gameObject;
         animal.AddComponent<GravityScript>();
         animal.AddComponent<GroundAnimal>();
-        GameObject blood = Make("khoon", animal, path.nodes[0]);
+        GameObject blood = Make("khoon", animal);
         blood.transform.localScale = Vector3.zero;
         blood.SetActive(false);
     }

@@ -155,8 +155,19 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
+        Vector3 worldPosition;
 
-        public Vector3 position;
+        /// <summary>The world position; children move along with it.</summary>
+        public Vector3 position
+        {
+            get { return worldPosition; }
+            set
+            {
+                Vector3 delta = value - worldPosition;
+                worldPosition = value;
+                foreach (Transform child in children) child.position += delta;
+            }
+        }
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 

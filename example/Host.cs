@@ -211,7 +211,7 @@ public static class Host
 
     static void Level()
     {
-        MusicSoundState effects = Music("MusicObject", null);
+        Music("MusicObject", null);
         Camera camera = MainCamera(new Vector3(0, 5, -10));
         AudioSource levelMusic = camera.gameObject.AddComponent<AudioSource>();
         levelMusic.clip = Clip("level music", 60);

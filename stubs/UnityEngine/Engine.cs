@@ -70,8 +70,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Running()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                .Where(b => b.enabled).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToList();
         }
 
         internal static void Schedule(MonoBehaviour owner, float delay, Action action)
@@ -91,8 +90,7 @@ namespace UnityEngine
 
         static void TriggerContacts()
         {
-            List<Collider> colliders = objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            List<Collider> colliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -90,7 +90,7 @@ public static class Host
             screen.AppendLine("  " + string.Join(", ", shows));
         }
         foreach (var arrow in GUI.drawn)
-            screen.AppendLine(string.Format("  arrow {0} at ({1:0}, {2:0}) turned {3:0}", arrow.image.name, arrow.position.x, arrow.position.y, arrow.angle));
+            screen.AppendLine(string.Format("  drawn {0} at ({1:0}, {2:0}) turned {3:0}", arrow.image.name, arrow.position.x, arrow.position.y, arrow.angle));
         return screen.ToString();
     }
 

@@ -110,6 +110,7 @@ public class GamePlayTapBehaviour : MonoBehaviour
     }
     public void NoButton()
     {
+        StaticVariables.isPointers = true;
         MSState.buttonClickSound();
         HomePanel.SetActive(false);
         controls.SetActive(true);
@@ -247,7 +248,7 @@ public class GamePlayTapBehaviour : MonoBehaviour
         GameObject[] allObjects = GameObject.FindObjectsOfType<GameObject>();
         foreach (GameObject go in allObjects)
         {
-            if (go.tag == "doDestroy")
+            if (go != null && go.tag == "doDestroy")
             {
                 DestroyImmediate(go);
                 Destroy(go);

@@ -27,7 +27,7 @@ public class TimerScores : MonoBehaviour
 		if (myTimer > 0f)
 		{
 
-			myTimer -= Time.deltaTime; //Counts our time down
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0f); //Counts our time down, stopping at 0
 			// Example: 75.4 s left gives 1 minute and 15 seconds, shown as "1:15".
 			int minutes = Mathf.FloorToInt(myTimer / 60);   // whole minutes left
 			int seconds = Mathf.FloorToInt(myTimer - minutes * 60); // remaining seconds

@@ -168,7 +168,7 @@ public class JobTests : GameTest
         Assert.True(music.isPlaying);
         Host.Tap("No");
         Assert.False(Active("HomePanel"));
-        Assert.True(Active("Controls") && Active("TimePanel") && Active("HowlPanel"));
+        Assert.True(Active("Controls") && Active("TimePanel") && Active("HowlPanel") && StaticVariables.isPointers);
 
         Host.Tap("Pause");
         Assert.True(Active("PausePanel"));
@@ -205,6 +205,8 @@ public class JobTests : GameTest
         Assert.Equal(2, Count("Loading scene L2"));
         Find<TimerScores>("ScoreTime").myTimer = 0.05f;
         Host.Run(0.5f);
+        GameObject left = new GameObject("Left") { tag = "doDestroy" };
+        new GameObject("LeftPart").transform.parent = left.transform;
         Host.Tap("Retry");
         Assert.True(Active("Loading"));
         Host.Run(1.1f);

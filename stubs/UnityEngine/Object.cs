@@ -9,6 +9,13 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
+        // As in the engine, a destroyed object compares equal to null.
+        static bool Gone(Object obj) { return ReferenceEquals(obj, null) || obj is GameObject && ((GameObject)obj).destroyed; }
+        public static bool operator ==(Object a, Object b) { return Gone(a) || Gone(b) ? Gone(a) && Gone(b) : ReferenceEquals(a, b); }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public override bool Equals(object obj) { return base.Equals(obj); }
+        public override int GetHashCode() { return base.GetHashCode(); }
+
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = (GameObject)original;
@@ -60,7 +67,12 @@ namespace UnityEngine
         internal bool destroyed;
         bool active = true;
 
-        public string tag = "Untagged";
+        string tagName = "Untagged";
+        public string tag
+        {
+            get { if (destroyed) throw new MissingReferenceException("The object " + name + " has been destroyed"); return tagName; }
+            set { tagName = value; }
+        }
         public int layer;
         public readonly Transform transform;
 
@@ -114,6 +126,11 @@ namespace UnityEngine
             if (!Engine.Call(this, methodName, value))
                 Console.WriteLine("SendMessage " + methodName + " has no receiver!");
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Component : Object

@@ -81,7 +81,7 @@ public class AnimalHit : MonoBehaviour
                 scoreTime.SendMessage("setScore", 50);
                 // The caught animal needs a child named "khoon". Without it FindChild returns null
                 // and the .gameObject access throws.
-                bloodSpat = (ani.transform.FindChild("khoon")).gameObject;
+                bloodSpat = ani.transform.FindChild("khoon").gameObject;
                 Player.transform.LookAt(ani.transform);
 
                 collided = true;

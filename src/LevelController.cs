@@ -134,7 +134,7 @@ public class LevelController : MonoBehaviour
         LevelComplete.SetActive(true);
         nextbutton.SetActive(false);
         // Requires a child named "Next_CButton" under LevelComplete.
-        Transform nxtCButton = (LevelComplete.transform.FindChild("Next_CButton"));
+        Transform nxtCButton = LevelComplete.transform.FindChild("Next_CButton");
         nxtCButton.gameObject.SetActive(false);
         if (Advertisement.isReady())
         {

@@ -265,7 +265,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 1)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 3)
@@ -274,7 +274,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 2)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 4)
@@ -283,7 +283,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 3)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 5)
@@ -292,7 +292,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 4)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 6)
@@ -301,7 +301,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 5)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 7)
@@ -310,7 +310,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 6)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 8)
@@ -319,7 +319,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 7)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 9)
@@ -328,7 +328,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 8)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
         else if (System.Convert.ToInt32(uibutton.name) == 10)
@@ -337,7 +337,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") >= 9)
             {
                 StaticVariables.currentLevel=System.Convert.ToInt32(uibutton.name)+1;
-                Application.LoadLevel((System.Convert.ToInt32(uibutton.name) + 1));
+                Application.LoadLevel(System.Convert.ToInt32(uibutton.name) + 1);
             }
         }
     }

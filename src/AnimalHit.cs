@@ -88,10 +88,10 @@ public class AnimalHit : MonoBehaviour
 
                 ani.SendMessage("animalCollided", collided);
 
-                CapsuleCollider zebraColide = animal.gameObject.GetComponent<CapsuleCollider>();
+                CapsuleCollider animalCollider = animal.gameObject.GetComponent<CapsuleCollider>();
                 // Turning off the animal's capsule collider stops the same body from triggering
                 // another catch after resumeGame.
-                zebraColide.enabled = false;
+                animalCollider.enabled = false;
                 // leopard animation code begin
                 animControls = LeopardControls.attack;
                 leopardAnimator.SetInteger("LeopardControls", (int)animControls);
@@ -230,10 +230,10 @@ public class AnimalHit : MonoBehaviour
         Vector3 thisPos = Player.transform.position;
         if (Vector3.Distance(thisPos, tarPos) > 0.1f)
         {
-            Vector3 newPos = tarPos - thisPos;
-            newPos.Normalize();
+            Vector3 direction = tarPos - thisPos;
+            direction.Normalize();
             // The step is scaled by deltaTime, so a lowered timeScale also slows the lunge.
-            Player.transform.Translate(newPos.x * step * Time.deltaTime, newPos.y * step * Time.deltaTime, newPos.z * step * Time.deltaTime, Space.World);
+            Player.transform.Translate(direction.x * step * Time.deltaTime, direction.y * step * Time.deltaTime, direction.z * step * Time.deltaTime, Space.World);
         }
     }
    

@@ -24,8 +24,8 @@ public class GravityScript : MonoBehaviour {
 			{	
 				// The cast starts range above the animal, so this height is the ground point that
 				// was hit.
-				float distance = pos.y - (hit.distance);
-				transform.position = new Vector3(transform.position.x, distance, transform.position.z);
+				float groundHeight = pos.y - hit.distance;
+				transform.position = new Vector3(transform.position.x, groundHeight, transform.position.z);
 				
 				//this was added to fix the problem of animals sinkinag in the ground and not appearing
 				if(hit.distance < range - 0.5)

@@ -15,7 +15,7 @@ public class LevelSelectionBehaviour : MonoBehaviour
     /// </summary>
     public UIButton[] UnlockButton;
     int currentLevel=1;
-    public int totalLevel=10;
+    public int totalLevel=StaticVariables.MaxLevels;
     MusicSoundState MSState;
     public GameObject nextbutton;
     public GameObject backbutton;

@@ -52,7 +52,7 @@ public class VicinityCheck : MonoBehaviour
         }
         else if(orientChange)
         {
-            moveAnimalRevesrse();
+            moveAnimalReverse();
         }
     }
     void moveAnimalForward()
@@ -102,7 +102,7 @@ public class VicinityCheck : MonoBehaviour
             }
         }
     }
-    void moveAnimalRevesrse()
+    void moveAnimalReverse()
     {
         if (!isStopTween)
         {
